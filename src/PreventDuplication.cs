@@ -1,0 +1,11 @@
+using UnityEngine;
+
+/// <summary>
+/// Keeps the single surviving instance alive across scene loads.
+/// </summary>
+public class PreventDuplication : SingeltonBase<PreventDuplication>
+{
+	void Start() {
+		DontDestroyOnLoad(gameObject);
+	}
+}
