@@ -21,6 +21,7 @@ public class CamAnimation : MonoBehaviour {
     // Update is called once per frame
     void Update() {
         if (Input.GetMouseButton(0) && isCounting) {
+            SkipTime();
         }
     }
 

@@ -271,6 +271,7 @@ public class HudMenuData : MonoBehaviour
 		if(m_RaceManager == null) { 
 			return; 
 		}
+		updateNextRacerDistance();
 		
 		if(m_PlayerDetail == null && m_RaceManager.Player1 != null)
 		{
@@ -434,11 +435,11 @@ public class HudMenuData : MonoBehaviour
 		
 		if (m_RaceManager.RegisteredRacers[0].IsPlayer)
 		{
-			distance = (m_RaceManager.RegisteredRacers[1].RacerDistance - m_RaceManager.RegisteredRacers[0].RacerDistance);
+			distance = (m_RaceManager.RegisteredRacers[0].RacerDistance - m_RaceManager.RegisteredRacers[1].RacerDistance);
 		}
 		else
 		{
-			distance = (m_RaceManager.RegisteredRacers[0].RacerDistance - m_RaceManager.RegisteredRacers[1].RacerDistance);
+			distance = (m_RaceManager.RegisteredRacers[1].RacerDistance - m_RaceManager.RegisteredRacers[0].RacerDistance);
 		}
 		
 		distanceFromNextLabel.text = Mathf.FloorToInt(distance).ToString() + "M";

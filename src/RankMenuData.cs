@@ -37,7 +37,7 @@ public class RankMenuData : MonoBehaviour {
 	int starsGained;
 
 	/// <summary>
-	/// Set before this menu is enabled; for racing and elimination it is compared for exact
+	/// Set before this menu is enabled; for classic and elimination it is compared for exact
 	/// equality with a threshold, for one-vs-one as a minimum, for time trial as a maximum.
 	/// </summary>
 	public int playerValueToCalculateStars;
@@ -151,7 +151,7 @@ public class RankMenuData : MonoBehaviour {
 	/// </summary>
 	void CalcuteStars()
 	{
-		if(SingeltonBase<ModeSelectionLoadingData.ModesSelectedData>.Instance.levelType == LevelTypes.RACING)
+		if(SingeltonBase<ModeSelectionLoadingData.ModesSelectedData>.Instance.levelType == LevelTypes.CLASSIC)
 		{
 			if(playerValueToCalculateStars == valuesForStars[2])
 			{

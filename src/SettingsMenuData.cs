@@ -60,12 +60,12 @@ public class SettingsMenuData : MonoBehaviour {
 		AcceletationManualToggle.Set(!SingeltonBase<GameData>.Instance.playerData.isAutoAcceleration);
 		
 		// If the control type is neither TILT nor TOUCH, the toggles keep whatever state they had.
-		if(SingeltonBase<GameData>.Instance.playerData.controlType == ControlType.TILT)
+		if(SingeltonBase<GameData>.Instance.playerData.controlType == CustomTypes.ControlType.TILT)
 		{
 			TiltToggle.Set(true);
 			TouchToggle.Set(false);
 		}
-		else if(SingeltonBase<GameData>.Instance.playerData.controlType == ControlType.TOUCH)
+		else if(SingeltonBase<GameData>.Instance.playerData.controlType == CustomTypes.ControlType.TOUCH)
 		{
 			TiltToggle.Set(false);
 			TouchToggle.Set(true);
@@ -105,11 +105,11 @@ public class SettingsMenuData : MonoBehaviour {
 		// value is left unchanged.
 		if(TiltToggle.value)
 		{
-			SingeltonBase<GameData>.Instance.playerData.controlType = ControlType.TILT;
+			SingeltonBase<GameData>.Instance.playerData.controlType = CustomTypes.ControlType.TILT;
 		}
 		else if(TouchToggle.value)
 		{
-			SingeltonBase<GameData>.Instance.playerData.controlType = ControlType.TOUCH;
+			SingeltonBase<GameData>.Instance.playerData.controlType = CustomTypes.ControlType.TOUCH;
 		}
 		
 		SingeltonBase<GameData>.Instance.playerData.sensitivity = SensitivitySlider.value;
