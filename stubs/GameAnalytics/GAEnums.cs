@@ -1,0 +1,16 @@
+// Stand-ins for the GameAnalytics SDK's event enums.
+namespace GameAnalyticsSDK
+{
+	public enum GAProgressionStatus
+	{
+		Start,
+		Complete,
+		Fail
+	}
+
+	public enum GAResourceFlowType
+	{
+		Source,
+		Sink
+	}
+}
