@@ -50,13 +50,12 @@ public class GameData : SingeltonBase<GameData>
 			savedGame.vehiclesProperties[i] = playerVehiclesInMenu[i].vehilceProperties;
 		}
 
-		Directory.CreateDirectory(Application.persistentDataPath);
 		File.WriteAllText(SavePath(), JsonUtility.ToJson(savedGame));
 	}
 
 	/// <summary>
 	/// Reads the save file back if there is one; menu vehicle i gets saved properties i where both
-	/// exist. A file that cannot be read leaves the data as it was.
+	/// exist.
 	/// </summary>
 	void Load()
 	{
@@ -66,34 +65,11 @@ public class GameData : SingeltonBase<GameData>
 			return;
 		}
 
-		SavedGame savedGame;
-		try
+		SavedGame savedGame = JsonUtility.FromJson<SavedGame>(File.ReadAllText(path));
+		playerData = savedGame.playerData;
+		for (int i = 0; i < playerVehiclesInMenu.Length && i < savedGame.vehiclesProperties.Length; i++)
 		{
-			savedGame = JsonUtility.FromJson<SavedGame>(File.ReadAllText(path));
-		}
-		catch (Exception e)
-		{
-			Debug.LogWarning("GameData: unable to read " + path + ": " + e.Message);
-			return;
-		}
-		if (savedGame == null)
-		{
-			return;
-		}
-
-		if (savedGame.playerData != null)
-		{
-			playerData = savedGame.playerData;
-		}
-		if (savedGame.vehiclesProperties != null)
-		{
-			for (int i = 0; i < playerVehiclesInMenu.Length && i < savedGame.vehiclesProperties.Length; i++)
-			{
-				if (playerVehiclesInMenu[i] != null && savedGame.vehiclesProperties[i] != null)
-				{
-					playerVehiclesInMenu[i].vehilceProperties = savedGame.vehiclesProperties[i];
-				}
-			}
+			playerVehiclesInMenu[i].vehilceProperties = savedGame.vehiclesProperties[i];
 		}
 	}
 
@@ -106,7 +82,7 @@ public class GameData : SingeltonBase<GameData>
 		PlayerVehicle[] vehicles = new PlayerVehicle[playerVehiclesInMenu.Length];
 		for (int i = 0; i < vehicles.Length; i++)
 		{
-			if (playerData.playerVehicles != null && i < playerData.playerVehicles.Length && playerData.playerVehicles[i] != null)
+			if (i < playerData.playerVehicles.Length)
 			{
 				vehicles[i] = playerData.playerVehicles[i];
 			}

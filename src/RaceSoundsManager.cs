@@ -95,17 +95,10 @@ public class RaceSoundsManager : SingeltonBase<RaceSoundsManager>
 		effectsSource.Play();
 	}
 
-	/// <summary>
-	/// Loops clip at the music volume; music already playing that clip goes on without a restart.
-	/// </summary>
 	void PlayMusic(AudioClip clip)
 	{
 		musicSource.loop = true;
 		musicSource.volume = SingeltonBase<GameData>.Instance.playerData.musicVolume;
-		if (musicSource.clip == clip && musicSource.isPlaying)
-		{
-			return;
-		}
 		musicSource.clip = clip;
 		musicSource.Play();
 	}

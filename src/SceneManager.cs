@@ -1,3 +1,4 @@
+using System.Collections;
 using UnityEngine;
 
 /// <summary>
@@ -11,15 +12,18 @@ public class SceneManager : SingeltonBase<SceneManager>
 	public string MenuScene = "MainMenu";
 
 	/// <summary>
-	/// Loads scene, then sends callback to caller; the caller has to outlive the load (be kept by
-	/// DontDestroyOnLoad) to receive it.
+	/// Loads scene, then sends callback to caller once the scene's objects have started; the
+	/// caller has to outlive the load (be kept by DontDestroyOnLoad) to receive it.
 	/// </summary>
 	public void LoadScene(string scene, GameObject caller, string callback)
 	{
 		Application.LoadLevel(scene);
-		if (caller != null)
-		{
-			caller.SendMessage(callback);
-		}
+		StartCoroutine(SendWhenLoaded(caller, callback));
+	}
+
+	IEnumerator SendWhenLoaded(GameObject caller, string callback)
+	{
+		yield return null;
+		caller.SendMessage(callback);
 	}
 }
