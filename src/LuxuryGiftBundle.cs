@@ -100,13 +100,13 @@ public class LuxuryGiftBundle : MonoBehaviour {
 		
 		
 		GameData.Instance.playerData.isPurchaseDone = true;
-		MenusManager.Instance.ShopMenu.GetComponent<ShopMenuData>().SetData ();
 
 		if (LuxuryGift.currency == Currencies.CASH) {
 			GameData.Instance.playerData.totalCash += LuxuryGift.rewardCurrency;
 		} else if (LuxuryGift.currency == Currencies.GEMS) {
 			GameData.Instance.playerData.totalGems += LuxuryGift.rewardCurrency;
 		}
+		MenusManager.Instance.ShopMenu.GetComponent<ShopMenuData>().SetData ();
 
 
 
