@@ -200,7 +200,7 @@ public class RaceTests : GameTest
 		{
 			Step(i == 0 ? 0.1f : 2f);
 			Assert.Equal(i, System.Array.FindIndex(a.points, g => g.activeSelf));
-			Assert.Equal(1, System.Array.FindAll(a.points, g => g.activeSelf).Length);
+			Assert.Single(System.Array.FindAll(a.points, g => g.activeSelf));
 		}
 		Assert.Same(Sounds.goSound, Sounds.effectsSource.clip);
 		Assert.NotSame(Sounds.gameplayMusic, Sounds.musicSource.clip);

@@ -3,9 +3,7 @@ namespace GameAnalyticsSDK
 {
 	public enum GAProgressionStatus
 	{
-		Start,
-		Complete,
-		Fail
+		Start
 	}
 
 	public enum GAResourceFlowType
