@@ -23,12 +23,6 @@ namespace UnityEngine
 			set { gameObjectRef.name = value; }
 		}
 
-		public string tag
-		{
-			get { return gameObjectRef.tag; }
-			set { gameObjectRef.tag = value; }
-		}
-
 		public T GetComponent<T>()
 		{
 			return gameObjectRef.GetComponent<T>();
