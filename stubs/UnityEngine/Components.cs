@@ -39,11 +39,6 @@ namespace UnityEngine
 		{
 			isPlaying = clip != null;
 		}
-
-		public void Stop()
-		{
-			isPlaying = false;
-		}
 	}
 
 	public struct Keyframe
