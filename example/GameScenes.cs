@@ -135,16 +135,20 @@ public static class GameScenes
 	}
 
 	/// <summary>
-	/// The track: the race manager with the player and two rivals, the race camera, the touch
-	/// drive manager, the player's car and the intro camera. The kit's physics is not here: the
-	/// host moves the racers.
+	/// The track: the race manager with the player and two rivals (one in a 1 vs 1 race; knock-outs
+	/// only in an elimination race), the race camera, the touch drive manager, the player's car and
+	/// the intro camera. The kit's physics is not here: the host moves the racers.
 	/// </summary>
 	static void BuildTrackScene()
 	{
 		GameObject manager = Root("_RaceManager");
 		Race_Manager race = manager.AddComponent<Race_Manager>();
 		race.RaceLaps = 2;
-		race.knockOutTime = SingeltonBase<ModeSelectionLoadingData.ModesSelectedData>.Instance.NextKnockOutTime + SingeltonBase<ModeSelectionLoadingData.ModesSelectedData>.Instance.InitialWaitForFirstknockout;
+		ModeSelectionLoadingData.ModesSelectedData level = SingeltonBase<ModeSelectionLoadingData.ModesSelectedData>.Instance;
+		if (level.levelType == LevelTypes.ELIMINATION)
+		{
+			race.knockOutTime = level.NextKnockOutTime + level.InitialWaitForFirstknockout;
+		}
 
 		GameObject camera = Root("_RaceCamera");
 		camera.AddComponent<Race_Camera>();
@@ -165,7 +169,7 @@ public static class GameScenes
 		Child(player, "AirCollider").AddComponent<AirCollider>();
 		player.transform.position = new Vector3(0, 0, 0);
 
-		string[] rivals = { "Rossi", "Lauda" };
+		string[] rivals = level.levelType == LevelTypes.ONEvsONE ? new[] { "Rossi" } : new[] { "Rossi", "Lauda" };
 		race.aiRacers = new GameObject[rivals.Length];
 		for (int i = 0; i < rivals.Length; i++)
 		{

@@ -19,6 +19,7 @@ public class BuyCash : MonoBehaviour {
         if (result)
         {
             SingeltonBase<GameData>.Instance.playerData.Add(CustomTypes.Currencies.CASH, CashValue, 0);
+            SingeltonBase<GameData>.Instance.Save();
         }
         else
         {

@@ -10,7 +10,24 @@ public class PlayerData
 {
 	public int totalCash = 1000;
 	public int totalGems = 20;
-	public int totalStars = 0;
+	/// <summary>
+	/// The stars of every level's record.
+	/// </summary>
+	public int totalStars
+	{
+		get
+		{
+			int stars = 0;
+			foreach (SavedMode mode in ModesToSave.modes)
+			{
+				foreach (SavedLevel level in mode.levels)
+				{
+					stars += level.starsCollected;
+				}
+			}
+			return stars;
+		}
+	}
 	/// <summary>
 	/// Index into ShopMenuData.VIPLevels.
 	/// </summary>
@@ -43,9 +60,15 @@ public class PlayerData
 	/// </summary>
 	public int dailyRewardDay = 0;
 	/// <summary>
-	/// When the last daily reward was claimed; DateTime.MinValue for a new player.
+	/// When the last daily reward was claimed, in ticks (JsonUtility saves no DateTime); 0, i.e.
+	/// DateTime.MinValue, for a new player.
 	/// </summary>
-	public DateTime lastDailyRewardTime = DateTime.MinValue;
+	public long lastDailyRewardTicks;
+	public DateTime lastDailyRewardTime
+	{
+		get { return new DateTime(lastDailyRewardTicks); }
+		set { lastDailyRewardTicks = value.Ticks; }
+	}
 
 	/// <summary>
 	/// Adds amount plus percent of it, rounded down, e.g. 200 at 15 percent adds 230.

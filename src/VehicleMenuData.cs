@@ -30,7 +30,8 @@ public class VehicleColor
 
 /// <summary>
 /// Repair terms and state: the full price in its currency, the gem price to finish at once, the
-/// time a repair takes in minutes and, while repairing, when it is done. RepairedLevel 1 is whole.
+/// time a repair takes in minutes and, while repairing, when it is done (kept in ticks, as
+/// JsonUtility saves no DateTime). RepairedLevel 1 is whole.
 /// </summary>
 [Serializable]
 public class VehicleRepair
@@ -40,6 +41,11 @@ public class VehicleRepair
 	public int GemPriceToFinish;
 	public int timeForRepairing;
 	public bool isRepairing;
-	public DateTime repairTime;
+	public long repairTicks;
+	public DateTime repairTime
+	{
+		get { return new DateTime(repairTicks); }
+		set { repairTicks = value.Ticks; }
+	}
 	public float RepairedLevel = 1;
 }

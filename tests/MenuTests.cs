@@ -70,6 +70,7 @@ public class MenuTests : GameTest
 		menus.RankMenu.SetActive(false);
 		Assert.DoesNotContain("ReportScore", Log(() => menus.RankMenu.SetActive(true)));
 		Assert.False(m.starSprites[1].gameObject.activeSelf);
+		Assert.Equal("3", m.LblStars.text);
 		rec = Saved().playerData.ModesToSave.modes[0].levels[2];
 		Assert.Equal((3, 1), (rec.starsCollected, rec.Rank));
 	}
@@ -249,6 +250,7 @@ public class MenuTests : GameTest
 		c.BuyCashPress();
 		ShopMenuData s = menus.ShopMenu.GetComponent<ShopMenuData>();
 		Assert.Equal(("1500", "5"), (s.LblCash.text, s.LblDiamonds.text));
+		Assert.Equal(1500, Saved().playerData.totalCash);
 		c.BuyCashPress();
 		Assert.True(menus.InfoMessageMenu.activeSelf);
 		Assert.Equal("You don't have enough resources!", menus.InfoMessageMenu.GetComponent<InfoMessage>().messageLabel.text);

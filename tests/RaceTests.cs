@@ -83,21 +83,26 @@ public class RaceTests : GameTest
 		Assert.False(menus.HudMenu.activeSelf);
 	}
 
-	/// 1 vs 1: gap label and colour; the marker over the racer ahead, hidden when leading.
+	/// 1 vs 1: one rival and no knock-outs left over from an elimination level; gap label and colour; the marker over the racer ahead, hidden when leading.
 	[Fact]
 	public void OneVsOneShowsGap()
 	{
+		ModesSelectedData m = SingeltonBase<ModesSelectedData>.Instance;
+		m.NextKnockOutTime = 5;
+		m.InitialWaitForFirstknockout = 3;
 		Race_Manager r = Race("1 vs 1", LevelTypes.ONEvsONE);
 		HudMenuData h = Hud;
 		Racer_Detail p = Detail(r.Player1);
 		Assert.True(On(h.distanceFromNextLabel));
-		p.RacerDistance = 15;
-		Step(0.2f);
+		Assert.Equal(2, r.RegisteredRacers.Count);
+		p.RacerDistance = 5;
+		Step(9f);
+		Assert.Equal(2, r.RegisteredRacers.Count);
 		Assert.Equal("-5M", h.distanceFromNextLabel.text);
 		Assert.Equal(Color.red, h.distanceFromNextLabel.color);
 		Assert.True(h.NextRacerParent.activeSelf);
 		Assert.Equal("-5", h.NextRacerDistance.text);
-		p.RacerDistance = 27;
+		p.RacerDistance = 17;
 		Step(0.2f);
 		Assert.Equal("7M", h.distanceFromNextLabel.text);
 		Assert.Equal(Color.white, h.distanceFromNextLabel.color);
@@ -168,7 +173,7 @@ public class RaceTests : GameTest
 	/// Race end: race over, then rating prompt or results, each mode's star value passed on.
 	[Theory]
 	[InlineData("Classic", LevelTypes.CLASSIC, false, 2)]
-	[InlineData("1 vs 1", LevelTypes.ONEvsONE, true, -5)]
+	[InlineData("1 vs 1", LevelTypes.ONEvsONE, true, 5)]
 	[InlineData("Time Trial", LevelTypes.TIMETRIAL, true, 83)]
 	public void RaceEndShowsNextScreen(string name, LevelTypes type, bool rated, int value)
 	{

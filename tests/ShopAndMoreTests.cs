@@ -242,7 +242,7 @@ public class ShopAndMoreTests : GameTest
 		return w.ToString().Split("Tapjoy Connect Failure").Length - 1;
 	}
 
-	/// <summary>Cash, settings, an unlocked car, a repair and a record come back after a restart.</summary>
+	/// <summary>Cash, settings, an unlocked car, a repair and its finish time, the last daily claim and a record come back after a restart.</summary>
 	[Fact]
 	public void SaveOutlivesRestart()
 	{
@@ -253,6 +253,9 @@ public class ShopAndMoreTests : GameTest
 		p.playerVehicles[1].vehicleRepair.RepairedLevel = 0.5f;
 		data.playerVehiclesInMenu[1].vehilceProperties.repair.isRepairing = true;
 		p.ModesToSave.modes[2].levels[3].Rank = 7;
+		DateTime claimed = DateTime.Now;
+		p.lastDailyRewardTime = claimed;
+		data.playerVehiclesInMenu[1].vehilceProperties.repair.repairTime = claimed.AddMinutes(30);
 		menus.VehicleSelectionMenu.GetComponent<VehicleSelectionMenuData>().unlockVehicle(2);
 		string path = Application.persistentDataPath;
 		Engine.Reset();
@@ -266,6 +269,7 @@ public class ShopAndMoreTests : GameTest
 		Assert.Equal(CustomTypes.ControlType.SWIPE, p.controlType);
 		Assert.Equal(0.5f, p.playerVehicles[1].vehicleRepair.RepairedLevel);
 		Assert.True(d.playerVehiclesInMenu[1].vehilceProperties.repair.isRepairing);
+		Assert.Equal((claimed, claimed.AddMinutes(30)), (p.lastDailyRewardTime, d.playerVehiclesInMenu[1].vehilceProperties.repair.repairTime));
 		Assert.Equal(7, p.ModesToSave.modes[2].levels[3].Rank);
 		Assert.False(d.playerVehiclesInMenu[2].vehilceProperties.Locked);
 	}

@@ -1,10 +1,13 @@
 // Stand-ins for UnityEngine.Application, PlayerPrefs, JsonUtility and Social: the save folder,
-// scene loading, preferences kept in a file, JSON of public fields, and a local user for the
-// leaderboard (signed out until the host signs in; no leaderboard server here).
+// scene loading, preferences kept in a file, JSON as Unity writes it (public fields only: no
+// properties, no DateTime fields), and a local user for the leaderboard (signed out until the
+// host signs in; no leaderboard server here).
 using System;
 using System.Collections.Generic;
 using System.IO;
+using System.Reflection;
 using System.Text.Json;
+using System.Text.Json.Serialization.Metadata;
 
 namespace UnityEngine
 {
@@ -72,7 +75,22 @@ namespace UnityEngine
 
 	public static class JsonUtility
 	{
-		static readonly JsonSerializerOptions options = new JsonSerializerOptions { IncludeFields = true };
+		static readonly JsonSerializerOptions options = new JsonSerializerOptions
+		{
+			IncludeFields = true,
+			TypeInfoResolver = new DefaultJsonTypeInfoResolver { Modifiers = { UnityFieldsOnly } }
+		};
+
+		static void UnityFieldsOnly(JsonTypeInfo type)
+		{
+			for (int i = type.Properties.Count - 1; i >= 0; i--)
+			{
+				if (!(type.Properties[i].AttributeProvider is FieldInfo) || type.Properties[i].PropertyType == typeof(DateTime))
+				{
+					type.Properties.RemoveAt(i);
+				}
+			}
+		}
 
 		public static string ToJson(object obj)
 		{
