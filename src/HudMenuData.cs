@@ -73,11 +73,14 @@ public class HudMenuData : MonoBehaviour
 	}
 
 	/// <summary>
-	/// Unsubscribes the handlers added in reset(); this assumes reset() found a race manager, since
-	/// m_RaceManager is otherwise null here.
+	/// Unsubscribes the handlers added in reset(), when it found a race manager.
 	/// </summary>
 	void OnDisable()
 	{
+		if (m_RaceManager == null)
+		{
+			return;
+		}
 		m_RaceManager.OnPlayerRaceFinished -= RaceManager_OnPlayerRaceFinished;
 		m_RaceManager.OnRacerKicked -= RaceManager_OnRacerKicked;
 	}
@@ -88,6 +91,7 @@ public class HudMenuData : MonoBehaviour
 	void reset(){
 		distanceFromNextLabel.text="0M";
 		TempDistance = 0;
+		isResetOnWrongWay = false;
 		FirstTime = true;
 		m_RaceManager = null;
 		m_RaceManager = null;
@@ -119,6 +123,11 @@ public class HudMenuData : MonoBehaviour
 				// totalRacers is only counted when this call starts the race; if the race was
 				// already running it keeps its earlier value.
 				totalRacers =  m_RaceManager.RegisteredRacers.Count;
+			}
+			else
+			{
+				// Shown again mid-race (e.g. after a pause): the countdown goes on from the manager's.
+				tempTime = m_RaceManager.knockOutTime;
 			}
 			
 			//knock out controler
@@ -247,10 +256,10 @@ public class HudMenuData : MonoBehaviour
 					float screenAspect = (float)Screen.width / (float)Screen.height;
 
 						NextRacerParent.transform.localPosition = position *screenAspect;
-						TempDistance = SingeltonBase<GameData>.Instance.playerVehicle.GetComponent<Racer_Register>().RacerDetail.RacerDistance - m_RaceManager.aiRacers[i].GetComponent<Racer_Register>().RacerDetail.RacerDistance;
+						TempDistance = m_RaceManager.aiRacers[i].GetComponent<Racer_Register>().RacerDetail.RacerDistance - SingeltonBase<GameData>.Instance.playerVehicle.GetComponent<Racer_Register>().RacerDetail.RacerDistance;
 						NextRacerDistance.text = Mathf.FloorToInt(TempDistance).ToString();
-					// The gap is player distance minus leader distance, so it is normally
-					// negative; red only when it exceeds 300.
+					// The gap is how far the racer ahead leads the player; red only when it
+					// exceeds 300.
 					if(TempDistance>300){
 						NextRacerDistance.color = Color.red;
 					}else{

@@ -101,7 +101,7 @@ public class RankMenuData : MonoBehaviour {
 
 		// Points never feed into the bonus; only these four terms are paid out.
 		bonus = safeDrive+airTime+flying+participation;
-		SingeltonBase<GAManager>.Instance.LogProgressionEvent(GAProgressionStatus.Start,"indoor","LevelEnd","ModeName-" + SingeltonBase<ModeSelectionLoadingData.ModesSelectedData>.Instance.modeName+"_LevelNumber-" + SingeltonBase<ModeSelectionLoadingData.ModesSelectedData>.Instance.LevelNumber, bonus);
+		SingeltonBase<GAManager>.Instance.LogProgressionEvent(GAProgressionStatus.Complete,"indoor","LevelEnd","ModeName-" + SingeltonBase<ModeSelectionLoadingData.ModesSelectedData>.Instance.modeName+"_LevelNumber-" + SingeltonBase<ModeSelectionLoadingData.ModesSelectedData>.Instance.LevelNumber, bonus);
 		// VIP reward is a percentage of the bonus, e.g. LevelReward 15 on a bonus of 230 gives
 		// 34.5, shown and paid as 35 after rounding up. VIPLevel must be a valid index into
 		// VIPLevels.

@@ -25,13 +25,13 @@ public class SingeltonBase<T> : MonoBehaviour where T : Component
 	public virtual void Awake ()
 	{
 		DontDestroyOnLoad (gameObject);
-		// The first instance to wake becomes the singleton; any later duplicate destroys its own
-		// object.
+		// The first instance to wake becomes the singleton (it may already be it, found lazily before
+		// its Awake); any later duplicate destroys its own object.
 		if (_instance == null) 
 		{
 			_instance = this as T;		
 		} 
-		else
+		else if (_instance != this)
 		{
 			Destroy(this.gameObject);		
 		}

@@ -53,7 +53,7 @@ public class RaceTests : GameTest
 		Assert.Same(Sounds.opponentTakeOverSound, Sounds.effectsSource.clip);
 	}
 
-	/// Elimination: countdown shown from NextKnockOutTime, reset by a knock-out, last racer ends it.
+	/// Elimination: countdown shown from NextKnockOutTime, kept over a pause, reset by a knock-out, last racer ends it.
 	[Fact]
 	public void EliminationKnocksOutToTheEnd()
 	{
@@ -67,6 +67,10 @@ public class RaceTests : GameTest
 		Assert.False(On(h.lapLabel));
 		Step(1f);
 		Assert.False(On(c));
+		menus.HudMenu.GetComponent<HudMenuListener>().OnPausePress();
+		Step(1f);
+		Time.timeScale = 1;
+		menus.ShowMenu(menus.PauseMenu, menus.HudMenu);
 		Step(2.5f);
 		Assert.True(On(c));
 		Assert.InRange(float.Parse(c.text.Replace(" sec", "")), 3.5f, 5f);
@@ -101,7 +105,7 @@ public class RaceTests : GameTest
 		Assert.Equal("-5M", h.distanceFromNextLabel.text);
 		Assert.Equal(Color.red, h.distanceFromNextLabel.color);
 		Assert.True(h.NextRacerParent.activeSelf);
-		Assert.Equal("-5", h.NextRacerDistance.text);
+		Assert.Equal("5", h.NextRacerDistance.text);
 		p.RacerDistance = 17;
 		Step(0.2f);
 		Assert.Equal("7M", h.distanceFromNextLabel.text);

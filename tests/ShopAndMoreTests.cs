@@ -201,7 +201,7 @@ public class ShopAndMoreTests : GameTest
 		Engine.Step(0.1f);
 	}
 
-	/// <summary>Singletons: the scene's one, a later duplicate destroyed, a lazy one made when none exists.</summary>
+	/// <summary>Singletons: the scene's one, a later duplicate destroyed, a lazy one made when none exists, one read before its Awake kept.</summary>
 	[Fact]
 	public void Singletons()
 	{
@@ -214,6 +214,14 @@ public class ShopAndMoreTests : GameTest
 		GAManager ga = SingeltonBase<GAManager>.Instance;
 		Assert.True(ga != null);
 		Assert.Same(ga, SingeltonBase<GAManager>.Instance);
+		Engine.Reset();
+		GameObject boot = new GameObject("Boot");
+		boot.SetActive(false);
+		Engine.Wire(boot.AddComponent<SettingsMenuData>());
+		GameData g = boot.AddComponent<GameData>();
+		boot.SetActive(true);
+		Assert.True(g != null);
+		Assert.Same(g, SingeltonBase<GameData>.Instance);
 	}
 
 	/// <summary>Tapjoy: the handler subscribes on Start and a failed connect reaches it.</summary>

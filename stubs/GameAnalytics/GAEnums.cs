@@ -3,7 +3,7 @@ namespace GameAnalyticsSDK
 {
 	public enum GAProgressionStatus
 	{
-		Start
+		Complete
 	}
 
 	public enum GAResourceFlowType
