@@ -116,7 +116,7 @@ public class HudMenuData : MonoBehaviour
 			m_RGKCarSetup = m_RaceManager.Player1.GetComponent<VehicleDataGameplay>().m_RGKCarSetup;
 			m_RGKCarEngine = m_RaceManager.Player1.GetComponent<VehicleDataGameplay>().m_RGKCarEngine;
 			
-			//If race is started then do nothing else start the race
+			//If race is started then take up its countdown else start the race
 			if( ! m_RaceManager.IsRaceStarted )
 			{
 				m_RaceManager.StartRace();
