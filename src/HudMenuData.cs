@@ -94,7 +94,6 @@ public class HudMenuData : MonoBehaviour
 		isResetOnWrongWay = false;
 		FirstTime = true;
 		m_RaceManager = null;
-		m_RaceManager = null;
 		m_PlayerDetail = null;
 		m_RGKCarSetup = null;
 		m_RGKCarEngine = null;
@@ -114,7 +113,6 @@ public class HudMenuData : MonoBehaviour
 			// label read them every step.
 			m_RGKCarEngine = m_RaceManager.Player1.GetComponent<VehicleDataGameplay>().m_RGKCarEngine ;
 			m_RGKCarSetup = m_RaceManager.Player1.GetComponent<VehicleDataGameplay>().m_RGKCarSetup;
-			m_RGKCarEngine = m_RaceManager.Player1.GetComponent<VehicleDataGameplay>().m_RGKCarEngine;
 			
 			//If race is started then take up its countdown else start the race
 			if( ! m_RaceManager.IsRaceStarted )
@@ -253,7 +251,7 @@ public class HudMenuData : MonoBehaviour
 					// Lifts the marker 35 pixels above the car's screen point before scaling by
 					// aspect ratio.
 					position.y += 35;
-					float screenAspect = (float)Screen.width / (float)Screen.height;
+					float screenAspect = (float)Screen.width / Screen.height;
 
 						NextRacerParent.transform.localPosition = position *screenAspect;
 						TempDistance = m_RaceManager.aiRacers[i].GetComponent<Racer_Register>().RacerDetail.RacerDistance - SingeltonBase<GameData>.Instance.playerVehicle.GetComponent<Racer_Register>().RacerDetail.RacerDistance;
