@@ -22,7 +22,7 @@ public class ConfirmationMessage : MonoBehaviour {
     {
         callback = callBackFuncionName;
         caller = _caller;
-        descriptionLabel.text = message.ToString();
+        descriptionLabel.text = message;
         this.gameObject.SetActive(true);
     }
 
